@@ -272,6 +272,7 @@ namespace MasterOf500
                 Tabela.Rows.Add(dr);
                 _nowa = false;
                 _byly_zmiany = true;
+                success = true;
             }
             catch { }
             return success;
@@ -291,6 +292,7 @@ namespace MasterOf500
                 Tabela.Rows.Remove(myRow);
                 _nowa = false;
                 _byly_zmiany = true;
+                success = true;
             }
             catch { }
             return success;
@@ -323,6 +325,7 @@ namespace MasterOf500
                 myRow.AcceptChanges();
                 _nowa = false;
                 _byly_zmiany = true;
+                success = true;
             }
             catch { }
             return success;

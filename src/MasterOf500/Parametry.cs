@@ -273,12 +273,12 @@ namespace MasterOf500
             bool isX64OS = false;
 
             SYSTEM_INFO sysInfo = new SYSTEM_INFO();
-            
-            GetNativeSystemInfo(ref sysInfo);
 
 
             try
             {
+                GetNativeSystemInfo(ref sysInfo);
+
                 if (sysInfo.wProcessorArchitecture == Parametry.PROCESSOR_ARCHITECTURE_INTEL || sysInfo.wProcessorArchitecture == Parametry.PROCESSOR_ARCHITECTURE_UNKNOWN)
                 {
                     isX64OS = false;

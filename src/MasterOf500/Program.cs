@@ -28,6 +28,7 @@ namespace MasterOf500
             }
             catch {  }
     
+            Polacz();
             
 
 
@@ -83,6 +84,19 @@ namespace MasterOf500
             Application.Run(new Form1());
 
 
+        }
+
+        //Otwiera połączenie z bazą sklepu wg parametrów; nieudane zostawia je zamknięte
+        internal static void Polacz()
+        {
+            if (Connection != null)
+                Connection.Close();
+            Connection = new SqlConnection(Parametry.GetConnectionString());
+            try
+            {
+                Connection.Open();
+            }
+            catch { }
         }
     }
 }

@@ -1,0 +1,36 @@
+using System.Windows.Forms;
+using Xunit;
+
+// Testy dzielą stan statyczny programu (Program, Parametry), więc idą po kolei.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace MasterOf500.Tests
+{
+    // Dostęp do kontrolek okna po nazwach nadanych w Form1.Designer.cs
+    static class Okno
+    {
+        public static T Pole<T>(Form okno, string nazwa) where T : Control
+        {
+            return (T)okno.Controls.Find(nazwa, true)[0];
+        }
+
+        public static void Menu(Form okno, string nazwa)
+        {
+            foreach (ToolStripMenuItem menu in okno.MainMenuStrip.Items)
+                if (menu.DropDownItems[nazwa] != null)
+                    menu.DropDownItems[nazwa].PerformClick();
+            Application.DoEvents();
+        }
+
+        public static void Kliknij(Form okno, string nazwa)
+        {
+            Pole<Button>(okno, nazwa).PerformClick();
+            Application.DoEvents();
+        }
+
+        public static string Status(Form okno, string nazwa)
+        {
+            return Pole<StatusStrip>(okno, "statusStrip1").Items[nazwa].Text;
+        }
+    }
+}

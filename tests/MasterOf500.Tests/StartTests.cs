@@ -1,0 +1,77 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Xunit;
+
+namespace MasterOf500.Tests
+{
+    public class StartTests : IDisposable
+    {
+        readonly string katalog = Path.Combine(Path.GetTempPath(), "start_" + Guid.NewGuid().ToString("N"));
+
+        public void Dispose()
+        {
+            Directory.Delete(katalog, true);
+        }
+
+        // Nazwy okien na ekranie Xvfb
+        static string Okna()
+        {
+            ProcessStartInfo info = new ProcessStartInfo("xwininfo", "-root -tree");
+            info.UseShellExecute = false;
+            info.RedirectStandardOutput = true;
+            using (Process p = Process.Start(info))
+            {
+                string wynik = p.StandardOutput.ReadToEnd();
+                p.WaitForExit();
+                return wynik;
+            }
+        }
+
+        // P1: zbudowany program uruchomiony w kopii swojego folderu
+        [Fact]
+        public void StartZapisujeUstawieniaIListeWagOrazOtwieraOstatniaListe()
+        {
+            string folder = Path.Combine(katalog, "program");
+            string home = Path.Combine(katalog, "home");
+            Directory.CreateDirectory(folder);
+            Directory.CreateDirectory(home);
+            string zbudowany = Path.GetDirectoryName(new Uri(typeof(Program).Assembly.CodeBase).LocalPath);
+            foreach (string plik in new[] { "MasterOf500.exe", "Jalvezo.dll" })
+                File.Copy(Path.Combine(zbudowany, plik), Path.Combine(folder, plik));
+
+            string lista = Path.Combine(katalog, "ryby.xml");
+            ClassListaTowarow zapisana = new ClassListaTowarow();
+            zapisana.Otworz(lista);
+            zapisana.Nazwa = "Ryby";
+            Assert.True(zapisana.Zapisz(lista));
+            File.WriteAllText(Path.Combine(folder, "MasterOf500.cfg"), "LastUsedLista=" + lista + "\n");
+
+            ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + Path.Combine(folder, "MasterOf500.exe") + "\"");
+            info.UseShellExecute = false;
+            info.WorkingDirectory = folder;
+            info.EnvironmentVariables["MONO_IOMAP"] = "all";
+            info.EnvironmentVariables["HOME"] = home;
+            info.EnvironmentVariables.Remove("XDG_CONFIG_HOME");
+            string tytul = "\"MasterOf500 - " + lista + "\"";
+            bool otwarta = false;
+            using (Process program = Process.Start(info))
+            {
+                for (int i = 0; i < 120 && !otwarta && !program.HasExited; i++)
+                {
+                    Thread.Sleep(500);
+                    otwarta = Okna().Contains(tytul);
+                }
+                if (!program.HasExited)
+                    program.Kill();
+            }
+
+            Assert.True(otwarta, "brak okna " + tytul);
+            Assert.True(File.Exists(Path.Combine(folder, "ListaWagXML")));
+            string[] ustawienia = Directory.GetFiles(katalog, "MasterOf500.cfg", SearchOption.AllDirectories);
+            Assert.Contains(ustawienia, u => File.ReadAllText(u).Contains("WybranaCena=1"));
+        }
+    }
+}
