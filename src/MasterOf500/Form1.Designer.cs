@@ -33,6 +33,7 @@ namespace MasterOf500
             this.nowaToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.otworzToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.zapiszToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.aktualizujCenyToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.koniecToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.statusStrip1 = new System.Windows.Forms.StatusStrip();
@@ -54,10 +55,23 @@ namespace MasterOf500
             this.buttonDodaj = new System.Windows.Forms.Button();
             this.buttonUsun = new System.Windows.Forms.Button();
             this.dataGridViewTowary = new System.Windows.Forms.DataGridView();
+            this.tabPagePolaczenie = new System.Windows.Forms.TabPage();
+            this.labelSerwer = new System.Windows.Forms.Label();
+            this.textBoxSerwer = new System.Windows.Forms.TextBox();
+            this.labelBaza = new System.Windows.Forms.Label();
+            this.textBoxBaza = new System.Windows.Forms.TextBox();
+            this.labelUzytkownik = new System.Windows.Forms.Label();
+            this.textBoxUzytkownik = new System.Windows.Forms.TextBox();
+            this.labelHaslo = new System.Windows.Forms.Label();
+            this.textBoxHaslo = new System.Windows.Forms.TextBox();
+            this.checkBoxNTAuthority = new System.Windows.Forms.CheckBox();
+            this.buttonTestuj = new System.Windows.Forms.Button();
+            this.buttonZapiszPolaczenie = new System.Windows.Forms.Button();
             this.menuStrip1.SuspendLayout();
             this.statusStrip1.SuspendLayout();
             this.tabControl1.SuspendLayout();
             this.tabPageTowary.SuspendLayout();
+            this.tabPagePolaczenie.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.numericUpDownDirectKey)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewTowary)).BeginInit();
             this.SuspendLayout();
@@ -77,6 +91,7 @@ namespace MasterOf500
             this.nowaToolStripMenuItem,
             this.otworzToolStripMenuItem,
             this.zapiszToolStripMenuItem,
+            this.aktualizujCenyToolStripMenuItem,
             this.toolStripSeparator1,
             this.koniecToolStripMenuItem});
             this.listaToolStripMenuItem.Name = "listaToolStripMenuItem";
@@ -99,6 +114,12 @@ namespace MasterOf500
             this.zapiszToolStripMenuItem.Name = "zapiszToolStripMenuItem";
             this.zapiszToolStripMenuItem.Text = "Zapisz";
             this.zapiszToolStripMenuItem.Click += new System.EventHandler(this.zapiszToolStripMenuItem_Click);
+            // 
+            // aktualizujCenyToolStripMenuItem
+            // 
+            this.aktualizujCenyToolStripMenuItem.Name = "aktualizujCenyToolStripMenuItem";
+            this.aktualizujCenyToolStripMenuItem.Text = "Aktualizuj ceny";
+            this.aktualizujCenyToolStripMenuItem.Click += new System.EventHandler(this.aktualizujCenyToolStripMenuItem_Click);
             // 
             // toolStripSeparator1
             // 
@@ -136,6 +157,7 @@ namespace MasterOf500
             // tabControl1
             // 
             this.tabControl1.Controls.Add(this.tabPageTowary);
+            this.tabControl1.Controls.Add(this.tabPagePolaczenie);
             this.tabControl1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tabControl1.Location = new System.Drawing.Point(0, 24);
             this.tabControl1.Name = "tabControl1";
@@ -276,6 +298,112 @@ namespace MasterOf500
             this.dataGridViewTowary.Size = new System.Drawing.Size(764, 406);
             this.dataGridViewTowary.TabIndex = 7;
             // 
+            // tabPagePolaczenie
+            // 
+            this.tabPagePolaczenie.Controls.Add(this.labelSerwer);
+            this.tabPagePolaczenie.Controls.Add(this.textBoxSerwer);
+            this.tabPagePolaczenie.Controls.Add(this.labelBaza);
+            this.tabPagePolaczenie.Controls.Add(this.textBoxBaza);
+            this.tabPagePolaczenie.Controls.Add(this.labelUzytkownik);
+            this.tabPagePolaczenie.Controls.Add(this.textBoxUzytkownik);
+            this.tabPagePolaczenie.Controls.Add(this.labelHaslo);
+            this.tabPagePolaczenie.Controls.Add(this.textBoxHaslo);
+            this.tabPagePolaczenie.Controls.Add(this.checkBoxNTAuthority);
+            this.tabPagePolaczenie.Controls.Add(this.buttonTestuj);
+            this.tabPagePolaczenie.Controls.Add(this.buttonZapiszPolaczenie);
+            this.tabPagePolaczenie.Location = new System.Drawing.Point(4, 22);
+            this.tabPagePolaczenie.Name = "tabPagePolaczenie";
+            this.tabPagePolaczenie.Padding = new System.Windows.Forms.Padding(3);
+            this.tabPagePolaczenie.Size = new System.Drawing.Size(776, 490);
+            this.tabPagePolaczenie.TabIndex = 1;
+            this.tabPagePolaczenie.Text = "Połączenie";
+            // 
+            // labelSerwer
+            // 
+            this.labelSerwer.AutoSize = true;
+            this.labelSerwer.Location = new System.Drawing.Point(6, 15);
+            this.labelSerwer.Name = "labelSerwer";
+            this.labelSerwer.Text = "Serwer:";
+            // 
+            // textBoxSerwer
+            // 
+            this.textBoxSerwer.Location = new System.Drawing.Point(110, 12);
+            this.textBoxSerwer.Name = "textBoxSerwer";
+            this.textBoxSerwer.Size = new System.Drawing.Size(250, 20);
+            this.textBoxSerwer.TabIndex = 0;
+            // 
+            // labelBaza
+            // 
+            this.labelBaza.AutoSize = true;
+            this.labelBaza.Location = new System.Drawing.Point(6, 41);
+            this.labelBaza.Name = "labelBaza";
+            this.labelBaza.Text = "Baza danych:";
+            // 
+            // textBoxBaza
+            // 
+            this.textBoxBaza.Location = new System.Drawing.Point(110, 38);
+            this.textBoxBaza.Name = "textBoxBaza";
+            this.textBoxBaza.Size = new System.Drawing.Size(250, 20);
+            this.textBoxBaza.TabIndex = 1;
+            // 
+            // labelUzytkownik
+            // 
+            this.labelUzytkownik.AutoSize = true;
+            this.labelUzytkownik.Location = new System.Drawing.Point(6, 93);
+            this.labelUzytkownik.Name = "labelUzytkownik";
+            this.labelUzytkownik.Text = "Użytkownik:";
+            // 
+            // textBoxUzytkownik
+            // 
+            this.textBoxUzytkownik.Location = new System.Drawing.Point(110, 90);
+            this.textBoxUzytkownik.Name = "textBoxUzytkownik";
+            this.textBoxUzytkownik.Size = new System.Drawing.Size(250, 20);
+            this.textBoxUzytkownik.TabIndex = 3;
+            // 
+            // labelHaslo
+            // 
+            this.labelHaslo.AutoSize = true;
+            this.labelHaslo.Location = new System.Drawing.Point(6, 119);
+            this.labelHaslo.Name = "labelHaslo";
+            this.labelHaslo.Text = "Hasło:";
+            // 
+            // textBoxHaslo
+            // 
+            this.textBoxHaslo.Location = new System.Drawing.Point(110, 116);
+            this.textBoxHaslo.Name = "textBoxHaslo";
+            this.textBoxHaslo.Size = new System.Drawing.Size(250, 20);
+            this.textBoxHaslo.TabIndex = 4;
+            this.textBoxHaslo.UseSystemPasswordChar = true;
+            // 
+            // checkBoxNTAuthority
+            // 
+            this.checkBoxNTAuthority.AutoSize = true;
+            this.checkBoxNTAuthority.Location = new System.Drawing.Point(110, 66);
+            this.checkBoxNTAuthority.Name = "checkBoxNTAuthority";
+            this.checkBoxNTAuthority.TabIndex = 2;
+            this.checkBoxNTAuthority.Text = "Uwierzytelnianie Windows";
+            this.checkBoxNTAuthority.UseVisualStyleBackColor = true;
+            // 
+            // buttonTestuj
+            // 
+            this.buttonTestuj.Location = new System.Drawing.Point(110, 146);
+            this.buttonTestuj.Name = "buttonTestuj";
+            this.buttonTestuj.Size = new System.Drawing.Size(75, 23);
+            this.buttonTestuj.TabIndex = 5;
+            this.buttonTestuj.Text = "Testuj";
+            this.buttonTestuj.UseVisualStyleBackColor = true;
+            this.buttonTestuj.Click += new System.EventHandler(this.buttonTestuj_Click);
+            // 
+            // buttonZapiszPolaczenie
+            // 
+            this.buttonZapiszPolaczenie.Location = new System.Drawing.Point(191, 146);
+            this.buttonZapiszPolaczenie.Name = "buttonZapiszPolaczenie";
+            this.buttonZapiszPolaczenie.Size = new System.Drawing.Size(75, 23);
+            this.buttonZapiszPolaczenie.TabIndex = 6;
+            this.buttonZapiszPolaczenie.Text = "Zapisz";
+            this.buttonZapiszPolaczenie.UseVisualStyleBackColor = true;
+            this.buttonZapiszPolaczenie.Click += new System.EventHandler(this.buttonZapiszPolaczenie_Click);
+            // 
             // Form1
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
@@ -295,6 +423,8 @@ namespace MasterOf500
             this.tabControl1.ResumeLayout(false);
             this.tabPageTowary.ResumeLayout(false);
             this.tabPageTowary.PerformLayout();
+            this.tabPagePolaczenie.ResumeLayout(false);
+            this.tabPagePolaczenie.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.numericUpDownDirectKey)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewTowary)).EndInit();
             this.ResumeLayout(false);
@@ -309,6 +439,7 @@ namespace MasterOf500
         private System.Windows.Forms.ToolStripMenuItem nowaToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem otworzToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem zapiszToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem aktualizujCenyToolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
         private System.Windows.Forms.ToolStripMenuItem koniecToolStripMenuItem;
         private System.Windows.Forms.StatusStrip statusStrip1;
@@ -330,5 +461,17 @@ namespace MasterOf500
         private System.Windows.Forms.Button buttonDodaj;
         private System.Windows.Forms.Button buttonUsun;
         private System.Windows.Forms.DataGridView dataGridViewTowary;
+        private System.Windows.Forms.TabPage tabPagePolaczenie;
+        private System.Windows.Forms.Label labelSerwer;
+        private System.Windows.Forms.TextBox textBoxSerwer;
+        private System.Windows.Forms.Label labelBaza;
+        private System.Windows.Forms.TextBox textBoxBaza;
+        private System.Windows.Forms.Label labelUzytkownik;
+        private System.Windows.Forms.TextBox textBoxUzytkownik;
+        private System.Windows.Forms.Label labelHaslo;
+        private System.Windows.Forms.TextBox textBoxHaslo;
+        private System.Windows.Forms.CheckBox checkBoxNTAuthority;
+        private System.Windows.Forms.Button buttonTestuj;
+        private System.Windows.Forms.Button buttonZapiszPolaczenie;
     }
 }

@@ -1,5 +1,7 @@
 using System;
+using System.Data;
 using System.Windows.Forms;
+using Jalvezo;
 
 namespace MasterOf500
 {
@@ -9,6 +11,12 @@ namespace MasterOf500
         {
             InitializeComponent();
             PokazListe();
+
+            textBoxSerwer.Text = Parametry.SQL_Server;
+            textBoxBaza.Text = Parametry.SQL_Database;
+            textBoxUzytkownik.Text = Parametry.SQL_User;
+            textBoxHaslo.Text = Parametry.SQL_Password;
+            checkBoxNTAuthority.Checked = Parametry.SQL_NTAuthority;
         }
 
         //Podłącza aktualną listę towarów do okna
@@ -71,6 +79,29 @@ namespace MasterOf500
             ZapiszListe();
         }
 
+        //Odczytuje z bazy sklepu aktualne ceny wszystkich towarów z listy
+        private void aktualizujCenyToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            foreach (DataRow wiersz in Program.ListaTowarow.Tabela.Rows)
+            {
+                ClassTowar towar = new ClassTowar();
+                towar.symbol = wiersz["symbol"].ToString();
+                towar.nazwa = wiersz["nazwa"].ToString();
+                towar.plu = wiersz["plu"].ToString();
+                towar.ean = wiersz["ean"].ToString();
+                towar.termin = (DateTime)wiersz["termin"];
+                towar.terminstring = wiersz["terminstring"].ToString();
+                towar.directkey = (int)wiersz["directkey"];
+                towar.grupa = wiersz["grupa"].ToString();
+                towar.code = (int)wiersz["code"];
+                towar.cena_detaliczna = towar.AktualnaCenaDetalicznaBrutto(Parametry.WybranaCenaAktualizacja);
+                Program.ListaTowarow.Aktualizuj(towar);
+            }
+            Program.ListaTowarow.DataAktualizacji = DateTime.Now;
+            Program.ListaTowarow.IsChanged = true;
+            PokazStatus();
+        }
+
         private void koniecToolStripMenuItem_Click(object sender, EventArgs e)
         {
             Close();
@@ -92,6 +123,7 @@ namespace MasterOf500
             towar.nazwa = textBoxNazwaTowaru.Text;
             towar.plu = textBoxPLU.Text;
             towar.directkey = (int)numericUpDownDirectKey.Value;
+            towar.cena_detaliczna = towar.AktualnaCenaDetalicznaBrutto(Parametry.WybranaCena);
 
             if (Program.ListaTowarow.DodajDoListy(towar, false) == false)
                 MessageBox.Show("Towar o symbolu " + towar.symbol + " jest już na liście.", "Komunikat", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -114,6 +146,29 @@ namespace MasterOf500
             DialogResult odpowiedz = MessageBox.Show("Lista towarów została zmieniona. Czy zapisać zmiany?", "Komunikat", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
             if (odpowiedz == DialogResult.Cancel || (odpowiedz == DialogResult.Yes && ZapiszListe() == false))
                 e.Cancel = true;
+        }
+
+        //Przepisuje do parametrów dane połączenia wpisane w zakładce "Połączenie"
+        private void PobierzPolaczenie()
+        {
+            Parametry.SQL_Server = textBoxSerwer.Text;
+            Parametry.SQL_Database = textBoxBaza.Text;
+            Parametry.SQL_User = textBoxUzytkownik.Text;
+            Parametry.SQL_Password = textBoxHaslo.Text;
+            Parametry.SQL_NTAuthority = checkBoxNTAuthority.Checked;
+        }
+
+        private void buttonTestuj_Click(object sender, EventArgs e)
+        {
+            PobierzPolaczenie();
+            new JalvezoSQL().TestSQLConnection(Parametry.GetConnectionString(), true);
+        }
+
+        private void buttonZapiszPolaczenie_Click(object sender, EventArgs e)
+        {
+            PobierzPolaczenie();
+            Parametry.SaveParameters();
+            Program.Polacz();
         }
     }
 }

@@ -24,7 +24,11 @@ namespace MasterOf500.Tests
 
         public static void Kliknij(Form okno, string nazwa)
         {
-            Pole<Button>(okno, nazwa).PerformClick();
+            // Przycisk działa tylko na widocznej zakładce
+            Button przycisk = Pole<Button>(okno, nazwa);
+            TabPage zakladka = (TabPage)przycisk.Parent;
+            ((TabControl)zakladka.Parent).SelectedTab = zakladka;
+            przycisk.PerformClick();
             Application.DoEvents();
         }
 
