@@ -55,6 +55,12 @@ namespace MasterOf500
             this.buttonDodaj = new System.Windows.Forms.Button();
             this.buttonUsun = new System.Windows.Forms.Button();
             this.dataGridViewTowary = new System.Windows.Forms.DataGridView();
+            this.tabPageWagi = new System.Windows.Forms.TabPage();
+            this.labelIP = new System.Windows.Forms.Label();
+            this.textBoxIP = new System.Windows.Forms.TextBox();
+            this.buttonDodajWage = new System.Windows.Forms.Button();
+            this.buttonUsunWage = new System.Windows.Forms.Button();
+            this.dataGridViewWagi = new System.Windows.Forms.DataGridView();
             this.tabPagePolaczenie = new System.Windows.Forms.TabPage();
             this.labelSerwer = new System.Windows.Forms.Label();
             this.textBoxSerwer = new System.Windows.Forms.TextBox();
@@ -71,6 +77,8 @@ namespace MasterOf500
             this.statusStrip1.SuspendLayout();
             this.tabControl1.SuspendLayout();
             this.tabPageTowary.SuspendLayout();
+            this.tabPageWagi.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.dataGridViewWagi)).BeginInit();
             this.tabPagePolaczenie.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.numericUpDownDirectKey)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewTowary)).BeginInit();
@@ -157,6 +165,7 @@ namespace MasterOf500
             // tabControl1
             // 
             this.tabControl1.Controls.Add(this.tabPageTowary);
+            this.tabControl1.Controls.Add(this.tabPageWagi);
             this.tabControl1.Controls.Add(this.tabPagePolaczenie);
             this.tabControl1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tabControl1.Location = new System.Drawing.Point(0, 24);
@@ -298,6 +307,69 @@ namespace MasterOf500
             this.dataGridViewTowary.Size = new System.Drawing.Size(764, 406);
             this.dataGridViewTowary.TabIndex = 7;
             // 
+            // tabPageWagi
+            // 
+            this.tabPageWagi.Controls.Add(this.labelIP);
+            this.tabPageWagi.Controls.Add(this.textBoxIP);
+            this.tabPageWagi.Controls.Add(this.buttonDodajWage);
+            this.tabPageWagi.Controls.Add(this.buttonUsunWage);
+            this.tabPageWagi.Controls.Add(this.dataGridViewWagi);
+            this.tabPageWagi.Location = new System.Drawing.Point(4, 22);
+            this.tabPageWagi.Name = "tabPageWagi";
+            this.tabPageWagi.Padding = new System.Windows.Forms.Padding(3);
+            this.tabPageWagi.Size = new System.Drawing.Size(776, 490);
+            this.tabPageWagi.TabIndex = 1;
+            this.tabPageWagi.Text = "Wagi";
+            // 
+            // labelIP
+            // 
+            this.labelIP.AutoSize = true;
+            this.labelIP.Location = new System.Drawing.Point(6, 11);
+            this.labelIP.Name = "labelIP";
+            this.labelIP.Text = "Adres IP:";
+            // 
+            // textBoxIP
+            // 
+            this.textBoxIP.Location = new System.Drawing.Point(70, 8);
+            this.textBoxIP.Name = "textBoxIP";
+            this.textBoxIP.Size = new System.Drawing.Size(120, 20);
+            this.textBoxIP.TabIndex = 0;
+            // 
+            // buttonDodajWage
+            // 
+            this.buttonDodajWage.Location = new System.Drawing.Point(196, 6);
+            this.buttonDodajWage.Name = "buttonDodajWage";
+            this.buttonDodajWage.Size = new System.Drawing.Size(90, 23);
+            this.buttonDodajWage.TabIndex = 1;
+            this.buttonDodajWage.Text = "Dodaj wagę";
+            this.buttonDodajWage.UseVisualStyleBackColor = true;
+            this.buttonDodajWage.Click += new System.EventHandler(this.buttonDodajWage_Click);
+            // 
+            // buttonUsunWage
+            // 
+            this.buttonUsunWage.Location = new System.Drawing.Point(292, 6);
+            this.buttonUsunWage.Name = "buttonUsunWage";
+            this.buttonUsunWage.Size = new System.Drawing.Size(90, 23);
+            this.buttonUsunWage.TabIndex = 2;
+            this.buttonUsunWage.Text = "Usuń wagę";
+            this.buttonUsunWage.UseVisualStyleBackColor = true;
+            this.buttonUsunWage.Click += new System.EventHandler(this.buttonUsunWage_Click);
+            // 
+            // dataGridViewWagi
+            // 
+            this.dataGridViewWagi.AllowUserToAddRows = false;
+            this.dataGridViewWagi.AllowUserToDeleteRows = false;
+            this.dataGridViewWagi.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.dataGridViewWagi.Location = new System.Drawing.Point(6, 35);
+            this.dataGridViewWagi.MultiSelect = false;
+            this.dataGridViewWagi.Name = "dataGridViewWagi";
+            this.dataGridViewWagi.ReadOnly = true;
+            this.dataGridViewWagi.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.dataGridViewWagi.Size = new System.Drawing.Size(764, 449);
+            this.dataGridViewWagi.TabIndex = 3;
+            // 
             // tabPagePolaczenie
             // 
             this.tabPagePolaczenie.Controls.Add(this.labelSerwer);
@@ -315,7 +387,7 @@ namespace MasterOf500
             this.tabPagePolaczenie.Name = "tabPagePolaczenie";
             this.tabPagePolaczenie.Padding = new System.Windows.Forms.Padding(3);
             this.tabPagePolaczenie.Size = new System.Drawing.Size(776, 490);
-            this.tabPagePolaczenie.TabIndex = 1;
+            this.tabPagePolaczenie.TabIndex = 2;
             this.tabPagePolaczenie.Text = "Połączenie";
             // 
             // labelSerwer
@@ -423,6 +495,9 @@ namespace MasterOf500
             this.tabControl1.ResumeLayout(false);
             this.tabPageTowary.ResumeLayout(false);
             this.tabPageTowary.PerformLayout();
+            this.tabPageWagi.ResumeLayout(false);
+            this.tabPageWagi.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.dataGridViewWagi)).EndInit();
             this.tabPagePolaczenie.ResumeLayout(false);
             this.tabPagePolaczenie.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.numericUpDownDirectKey)).EndInit();
@@ -461,6 +536,12 @@ namespace MasterOf500
         private System.Windows.Forms.Button buttonDodaj;
         private System.Windows.Forms.Button buttonUsun;
         private System.Windows.Forms.DataGridView dataGridViewTowary;
+        private System.Windows.Forms.TabPage tabPageWagi;
+        private System.Windows.Forms.Label labelIP;
+        private System.Windows.Forms.TextBox textBoxIP;
+        private System.Windows.Forms.Button buttonDodajWage;
+        private System.Windows.Forms.Button buttonUsunWage;
+        private System.Windows.Forms.DataGridView dataGridViewWagi;
         private System.Windows.Forms.TabPage tabPagePolaczenie;
         private System.Windows.Forms.Label labelSerwer;
         private System.Windows.Forms.TextBox textBoxSerwer;

@@ -11,6 +11,7 @@ namespace MasterOf500
         {
             InitializeComponent();
             PokazListe();
+            dataGridViewWagi.DataSource = Program.TabelaWag;
 
             textBoxSerwer.Text = Parametry.SQL_Server;
             textBoxBaza.Text = Parametry.SQL_Database;
@@ -146,6 +147,33 @@ namespace MasterOf500
             DialogResult odpowiedz = MessageBox.Show("Lista towarów została zmieniona. Czy zapisać zmiany?", "Komunikat", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
             if (odpowiedz == DialogResult.Cancel || (odpowiedz == DialogResult.Yes && ZapiszListe() == false))
                 e.Cancel = true;
+        }
+
+        private void buttonDodajWage_Click(object sender, EventArgs e)
+        {
+            ClassWaga waga = new ClassWaga();
+            waga.IPString = textBoxIP.Text;
+            if (waga.ValidateAdress(textBoxIP.Text) == false || waga.IPString != textBoxIP.Text)
+            {
+                MessageBox.Show("Niepoprawny adres IP wagi: " + textBoxIP.Text, "Komunikat", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+            Program.TabelaWag.Rows.Add(waga.IPString, Program.TabelaWag.Rows.Count * 2);
+            ZapiszWagi();
+        }
+
+        private void buttonUsunWage_Click(object sender, EventArgs e)
+        {
+            if (dataGridViewWagi.CurrentRow == null)
+                return;
+            Program.TabelaWag.Rows.Remove(((DataRowView)dataGridViewWagi.CurrentRow.DataBoundItem).Row);
+            ZapiszWagi();
+        }
+
+        //Listę wag czyta Program.Main przy starcie
+        private void ZapiszWagi()
+        {
+            new JalvezoFile().SaveDataTableAsXML(Program.TabelaWag, Application.StartupPath + "\\ListaWagXML");
         }
 
         //Przepisuje do parametrów dane połączenia wpisane w zakładce "Połączenie"

@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 using Xunit;
 
@@ -30,6 +31,28 @@ namespace MasterOf500.Tests
             ((TabControl)zakladka.Parent).SelectedTab = zakladka;
             przycisk.PerformClick();
             Application.DoEvents();
+        }
+
+        // Wykonuje akcję, która otwiera okno modalne (komunikat, dialog), i oddaje to okno obsłudze
+        public static bool Modalne(Action akcja, Action<Form> obsluga)
+        {
+            bool bylo = false;
+            Timer zegar = new Timer();
+            zegar.Interval = 200;
+            zegar.Tick += delegate
+            {
+                foreach (Form okno in Application.OpenForms)
+                    if (okno.Modal)
+                    {
+                        bylo = true;
+                        obsluga(okno);
+                        return;
+                    }
+            };
+            zegar.Start();
+            akcja();
+            zegar.Dispose();
+            return bylo;
         }
 
         public static string Status(Form okno, string nazwa)

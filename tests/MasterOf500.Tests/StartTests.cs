@@ -1,8 +1,9 @@
 using System;
+using System.Data;
 using System.Diagnostics;
 using System.IO;
-using System.Linq;
 using System.Threading;
+using Jalvezo;
 using Xunit;
 
 namespace MasterOf500.Tests
@@ -32,7 +33,7 @@ namespace MasterOf500.Tests
 
         // P1: zbudowany program uruchomiony w kopii swojego folderu
         [Fact]
-        public void StartZapisujeUstawieniaIListeWagOrazOtwieraOstatniaListe()
+        public void StartZapisujeUstawieniaUzupelniaListeWagIOtwieraOstatniaListe()
         {
             string folder = Path.Combine(katalog, "program");
             string home = Path.Combine(katalog, "home");
@@ -48,6 +49,11 @@ namespace MasterOf500.Tests
             zapisana.Nazwa = "Ryby";
             Assert.True(zapisana.Zapisz(lista));
             File.WriteAllText(Path.Combine(folder, "MasterOf500.cfg"), "LastUsedLista=" + lista + "\n");
+            DataTable stareWagi = new DataTable("ListaWag");
+            stareWagi.Columns.Add("ip", typeof(string));
+            stareWagi.Rows.Add("10.0.0.5");
+            stareWagi.Rows.Add("10.0.0.6");
+            new JalvezoFile().SaveDataTableAsXML(stareWagi, Path.Combine(folder, "ListaWagXML"));
 
             ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + Path.Combine(folder, "MasterOf500.exe") + "\"");
             info.UseShellExecute = false;
@@ -69,7 +75,8 @@ namespace MasterOf500.Tests
             }
 
             Assert.True(otwarta, "brak okna " + tytul);
-            Assert.True(File.Exists(Path.Combine(folder, "ListaWagXML")));
+            DataTable wagi = new JalvezoFile().LoadDataTableFromXML(Path.Combine(folder, "ListaWagXML"));
+            Assert.Equal(new object[] { "10.0.0.6", 2 }, wagi.Rows[1].ItemArray);
             string[] ustawienia = Directory.GetFiles(katalog, "MasterOf500.cfg", SearchOption.AllDirectories);
             Assert.Contains(ustawienia, u => File.ReadAllText(u).Contains("WybranaCena=1"));
         }
