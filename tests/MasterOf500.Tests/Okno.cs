@@ -55,6 +55,20 @@ namespace MasterOf500.Tests
             return bylo;
         }
 
+        // Siatka z kolumnami symbol i nazwa oraz podaną liczbą wierszy, na pokazanym oknie
+        public static DataGridView Siatka(Form okno, int wiersze)
+        {
+            DataGridView siatka = new DataGridView();
+            siatka.AllowUserToAddRows = false;
+            siatka.Columns.Add("symbol", "Symbol");
+            siatka.Columns.Add("nazwa", "Nazwa");
+            for (int i = 0; i < wiersze; i++)
+                siatka.Rows.Add("T" + i, "Towar żółty " + i);
+            okno.Controls.Add(siatka);
+            okno.Show();
+            return siatka;
+        }
+
         public static string Status(Form okno, string nazwa)
         {
             return Pole<StatusStrip>(okno, "statusStrip1").Items[nazwa].Text;
