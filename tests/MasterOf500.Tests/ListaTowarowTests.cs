@@ -1,4 +1,5 @@
 using System;
+using System.Data.SqlClient;
 using System.IO;
 using System.Windows.Forms;
 using Xunit;
@@ -40,6 +41,9 @@ namespace MasterOf500.Tests
                 okno.Show();
                 Okno.Pole<TextBox>(okno, "textBoxNazwa").Text = "Ryby";
                 Assert.True(Program.ListaTowarow.IsChanged);
+                // zamknięcie ze zmianami pyta o zapis; "Anuluj" zostawia okno
+                Assert.True(Okno.Modalne(() => okno.Close(), pytanie => pytanie.Close()));
+                Assert.True(okno.Visible);
 
                 Okno.Menu(okno, "zapiszToolStripMenuItem");
 
@@ -59,6 +63,7 @@ namespace MasterOf500.Tests
         [Fact]
         public void DodanieIUsuniecieTowaruWOknie()
         {
+            Program.Connection = new SqlConnection();
             Program.ListaTowarow = new ClassListaTowarow();
             using (Form1 okno = new Form1())
             {
