@@ -219,7 +219,10 @@ class Handler(socketserver.BaseRequestHandler):
             if header is None:
                 return None, None
             kind, status, length = struct.unpack(">BBH", header[:4])
-            payload += self.exact(length - 8)
+            body = self.exact(length - 8)
+            if body is None:
+                return None, None
+            payload += body
             if status & 0x01:
                 return kind, payload
 
@@ -254,7 +257,7 @@ class Handler(socketserver.BaseRequestHandler):
             elif kind == 0x10:  # LOGIN7
                 start, count = struct.unpack("<HH", data[68:72])
                 database = data[start:start + 2 * count].decode("utf-16-le") or "master"
-                env = lambda kind, new, old: b"\xE3" + struct.pack("<H", len(new + old) + 1) + bytes([kind]) + new + old
+                env = lambda change, new, old: b"\xE3" + struct.pack("<H", len(new + old) + 1) + bytes([change]) + new + old
                 ack = b"\x01\x74\x00\x00\x04" + b_varchar("sqlserver.py") + b"\x0C\x00\x00\x00"
                 self.send(env(1, b_varchar(database), b_varchar("master"))
                           + env(7, b"\x05" + COLLATION, b"\x00")
