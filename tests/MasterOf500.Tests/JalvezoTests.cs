@@ -12,21 +12,10 @@ using Xunit;
 
 namespace MasterOf500.Tests
 {
-    public class JalvezoTests : IDisposable
+    public class JalvezoTests : TestZKatalogiem
     {
-        readonly string katalog = Path.Combine(Path.GetTempPath(), "jalvezo_" + Guid.NewGuid().ToString("N"));
         readonly JalvezoFile pliki = new JalvezoFile();
         static readonly Encoding cp1250 = Encoding.GetEncoding(1250);
-
-        public JalvezoTests()
-        {
-            Directory.CreateDirectory(katalog);
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(katalog, true);
-        }
 
         string Plik(string nazwa)
         {

@@ -6,19 +6,8 @@ using Xunit;
 
 namespace MasterOf500.Tests
 {
-    public class ListaTowarowTests : IDisposable
+    public class ListaTowarowTests : TestZKatalogiem
     {
-        readonly string katalog = Path.Combine(Path.GetTempPath(), "lista_" + Guid.NewGuid().ToString("N"));
-
-        public ListaTowarowTests()
-        {
-            Directory.CreateDirectory(katalog);
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(katalog, true);
-        }
 
         static ClassTowar Towar(string symbol, int directkey)
         {

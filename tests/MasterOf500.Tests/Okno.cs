@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Windows.Forms;
 using Xunit;
 
@@ -7,6 +8,22 @@ using Xunit;
 
 namespace MasterOf500.Tests
 {
+    // Katalog tymczasowy testu, usuwany po nim
+    public abstract class TestZKatalogiem : IDisposable
+    {
+        protected readonly string katalog = Path.Combine(Path.GetTempPath(), "masterof500_" + Guid.NewGuid().ToString("N"));
+
+        protected TestZKatalogiem()
+        {
+            Directory.CreateDirectory(katalog);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(katalog, true);
+        }
+    }
+
     // Dostęp do kontrolek okna po nazwach nadanych w Form1.Designer.cs
     static class Okno
     {

@@ -8,15 +8,8 @@ using Xunit;
 
 namespace MasterOf500.Tests
 {
-    public class StartTests : IDisposable
+    public class StartTests : TestZKatalogiem
     {
-        readonly string katalog = Path.Combine(Path.GetTempPath(), "start_" + Guid.NewGuid().ToString("N"));
-
-        public void Dispose()
-        {
-            Directory.Delete(katalog, true);
-        }
-
         // Nazwy okien na ekranie Xvfb
         static string Okna()
         {
