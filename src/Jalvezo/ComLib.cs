@@ -75,7 +75,7 @@ namespace Jalvezo
                 }
 
             }
-            catch { }
+            catch { cmb_port.Items.AddRange(porty); }
         }
     }
 }

@@ -226,7 +226,7 @@ namespace Jalvezo
                 objHashMD5 = null;
                 objDESCrypto.Key = byteHash;
                 objDESCrypto.Mode = CipherMode.ECB;
-                byteBuff = ASCIIEncoding.ASCII.GetBytes(strToEncrypt);
+                byteBuff = Encoding.UTF8.GetBytes(strToEncrypt);
                 return Convert.ToBase64String(objDESCrypto.CreateEncryptor().TransformFinalBlock(byteBuff, 0, byteBuff.Length));
             }
             catch (Exception ex)
@@ -253,7 +253,7 @@ namespace Jalvezo
                 objDESCrypto.Key = byteHash;
                 objDESCrypto.Mode = CipherMode.ECB;
                 byteBuff = Convert.FromBase64String(strEncrypted);
-                string strDecrypted = ASCIIEncoding.ASCII.GetString(objDESCrypto.CreateDecryptor().TransformFinalBlock(byteBuff, 0, byteBuff.Length), 0, objDESCrypto.CreateDecryptor().TransformFinalBlock(byteBuff, 0, byteBuff.Length).Length);
+                string strDecrypted = Encoding.UTF8.GetString(objDESCrypto.CreateDecryptor().TransformFinalBlock(byteBuff, 0, byteBuff.Length), 0, objDESCrypto.CreateDecryptor().TransformFinalBlock(byteBuff, 0, byteBuff.Length).Length);
                 objDESCrypto = null;
                 return strDecrypted;
                     

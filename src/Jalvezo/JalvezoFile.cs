@@ -71,6 +71,9 @@ namespace Jalvezo
             }
             catch
             {   
+                if (writer != null) writer.Close();
+                if (ShowResult) MessageBox.Show("Plik nie został zapisany", "Błąd", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
             }
 
             if (ShowResult)MessageBox.Show("Plik został zapisany", "Komunikat",MessageBoxButtons.OK,MessageBoxIcon.Information);
@@ -141,6 +144,9 @@ namespace Jalvezo
             }
             catch
             {
+                if (writer != null) writer.Close();
+                if (ShowResult) MessageBox.Show("Plik nie został zapisany", "Błąd", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
             }
 
             if (ShowResult) MessageBox.Show("Plik został zapisany");
@@ -182,7 +188,7 @@ namespace Jalvezo
             {
                 record += dt.Columns[cols].ColumnName + separator;
             }
-            record = record.Substring(0, record.Length - 1) + "\r\n";
+            record = record.Substring(0, record.Length - separator.Length) + "\r\n";
             if (ZapiszNazwyKolumn)
             {
                 writer.Write(record);
@@ -196,7 +202,7 @@ namespace Jalvezo
                 {
                     record += dt.Rows[rows].ItemArray[cols].ToString() + separator;
                 }
-                record = record.Substring(0, record.Length - 1) + "\r\n";
+                record = record.Substring(0, record.Length - separator.Length) + "\r\n";
                 writer.Write(record);
                 record = "";
 
@@ -304,6 +310,7 @@ namespace Jalvezo
                 }
                 catch
                 {
+                    tabela = null;
                 }
 
             }
@@ -356,6 +363,7 @@ namespace Jalvezo
                     }
                     catch
                     {
+                        dt = null;
                     }
 
                     return dt;
@@ -429,7 +437,7 @@ namespace Jalvezo
                 if (windows_encoding)
                     return System.IO.File.ReadAllText(filename, System.Text.Encoding.GetEncoding(1250));
                 else
-                    return System.IO.File.OpenText(filename).ReadToEnd();
+                    return System.IO.File.ReadAllText(filename);
             }
             catch { return ""; }
         }

@@ -76,8 +76,7 @@ WHERE     (tw_Stan.st_MagId = @magazyn) AND (tw__Towar.tw_Nazwa=@nazwa)";
         {
             DataTable dataTable = new DataTable();
 
-            // Any exception ends the fill. The caller then gets an empty or partly filled table,
-            // which looks the same as a query with no rows.
+            // Any exception ends the fill, and the caller then gets null instead of the table.
             try
             {
                 // Only a Closed connection is opened here, and it is left open on return. The
@@ -94,7 +93,7 @@ WHERE     (tw_Stan.st_MagId = @magazyn) AND (tw__Towar.tw_Nazwa=@nazwa)";
             }
             catch
             {
-
+                dataTable = null;
             }
             return dataTable;
         }
@@ -104,8 +103,8 @@ WHERE     (tw_Stan.st_MagId = @magazyn) AND (tw__Towar.tw_Nazwa=@nazwa)";
             SqlConnection connection = command.Connection;
             DataTable dataTable = new DataTable();
 
-            // Only SqlException is caught here. Any other exception, such as a null Connection or
-            // a closed non-Closed state, reaches the caller.
+            // Only SqlException is caught here, and the caller then gets null. Any other exception,
+            // such as a null Connection or a closed non-Closed state, reaches the caller.
             try
             {
                 if (connection.State == ConnectionState.Closed)
@@ -118,7 +117,7 @@ WHERE     (tw_Stan.st_MagId = @magazyn) AND (tw__Towar.tw_Nazwa=@nazwa)";
 
             catch (SqlException)
             {
-
+                dataTable = null;
             }
 
             return dataTable;

@@ -140,8 +140,8 @@ namespace Jalvezo
                             (double)m_totalWidth * (double)m_totalWidth *
                             ((double)e.MarginBounds.Width / (double)m_totalWidth))));
 
-                        m_pageHeight = Convert.ToInt32(e.Graphics.MeasureString(GridCol.HeaderText,
-                            GridCol.InheritedStyle.Font, tmpWidth).Height) + 11;
+                        m_pageHeight = Math.Max(m_pageHeight, Convert.ToInt32(e.Graphics.MeasureString(GridCol.HeaderText,
+                            GridCol.InheritedStyle.Font, tmpWidth).Height) + 11);
 
                         m_columnLefts.Add(tmpLeft);
                         m_columnWidths.Add(tmpWidth);
@@ -298,6 +298,7 @@ namespace Jalvezo
 
             if (printDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
+                pDoc.PrinterSettings = printDialog1.PrinterSettings;
                 pDoc.DefaultPageSettings = printDialog1.PrinterSettings.DefaultPageSettings;
             }
             else return;
@@ -327,6 +328,7 @@ namespace Jalvezo
 
             if (printDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
+                pDoc.PrinterSettings = printDialog1.PrinterSettings;
                 pDoc.DefaultPageSettings = printDialog1.PrinterSettings.DefaultPageSettings;
             }
             else return;

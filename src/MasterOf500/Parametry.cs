@@ -140,7 +140,7 @@ namespace MasterOf500
                         }
                         errorConfigfile = true;
                     }
-                    catch { errorConfigfile = false; }
+                    catch { errorConfigfile = true; }
 
                 }
 
@@ -218,7 +218,7 @@ namespace MasterOf500
                 objHashMD5 = null;
                 objDESCrypto.Key = byteHash;
                 objDESCrypto.Mode = CipherMode.ECB;
-                byteBuff = ASCIIEncoding.ASCII.GetBytes(strToEncrypt);
+                byteBuff = Encoding.UTF8.GetBytes(strToEncrypt);
                 return Convert.ToBase64String(objDESCrypto.CreateEncryptor().TransformFinalBlock(byteBuff, 0, byteBuff.Length));
             }
             catch ( Exception ex)
@@ -240,14 +240,14 @@ namespace MasterOf500
                 objDESCrypto.Key = byteHash;
                 objDESCrypto.Mode = CipherMode.ECB;
                 byteBuff = Convert.FromBase64String(strEncrypted);
-                string strDecrypted = ASCIIEncoding.ASCII.GetString(objDESCrypto.CreateDecryptor().TransformFinalBlock(byteBuff, 0, byteBuff.Length));
+                string strDecrypted = Encoding.UTF8.GetString(objDESCrypto.CreateDecryptor().TransformFinalBlock(byteBuff, 0, byteBuff.Length));
                 objDESCrypto = null;
 
                 return strDecrypted;
             }
-            catch (Exception ex)
+            catch
             {
-                return "Wrong Input. " + ex.Message;
+                return "";
             }
         }
 

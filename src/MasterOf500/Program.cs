@@ -45,7 +45,8 @@ namespace MasterOf500
                 TabelaWag = new DataTable("ListaWag");
                 TabelaWag.Columns.Add("ip", typeof(string));
                 TabelaWag.Columns.Add("nr", typeof(int));
-                new JalvezoFile().SaveDataTableAsXML(TabelaWag, System.Windows.Forms.Application.StartupPath + "\\ListaWagXML");
+                if (!System.IO.File.Exists(System.Windows.Forms.Application.StartupPath + "\\ListaWagXML"))
+                    new JalvezoFile().SaveDataTableAsXML(TabelaWag, System.Windows.Forms.Application.StartupPath + "\\ListaWagXML");
 
             }
 

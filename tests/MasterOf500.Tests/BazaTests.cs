@@ -77,7 +77,7 @@ namespace MasterOf500.Tests
                 Okno.Pole<TextBox>(okno, "textBoxSerwer").Text = serwer.Adres;
                 Okno.Pole<TextBox>(okno, "textBoxBaza").Text = "sklep";
                 Okno.Pole<TextBox>(okno, "textBoxUzytkownik").Text = "sa";
-                Okno.Pole<TextBox>(okno, "textBoxHaslo").Text = "Haslo1";
+                Okno.Pole<TextBox>(okno, "textBoxHaslo").Text = "Hasło1";
                 Okno.Pole<CheckBox>(okno, "checkBoxNTAuthority").Checked = false;
                 Okno.Kliknij(okno, "buttonZapiszPolaczenie");
             }
@@ -125,6 +125,10 @@ namespace MasterOf500.Tests
                 Assert.Equal(new List<string> { "Rybex", "Serpol" }, sql.FillListOfString(new SqlCommand(zapytanie, polaczenie), 1));
                 Assert.Equal(3, sql.FillListOfDateTime(new SqlCommand(zapytanie, polaczenie), 2).Count);
                 Assert.Equal(new List<string> { "2026-12-01", "2026-12-02" }, sql.FillListOfDateTimeToStringShort(new SqlCommand(zapytanie, polaczenie), 2));
+
+                // błędne zapytanie daje null, nie pustą tabelę
+                Assert.Null(sql.FillDataTableSQL(polaczenie, "SELECT * FROM brak"));
+                Assert.Null(sql.FillDataTableSQL(new SqlCommand("SELECT * FROM brak", polaczenie)));
             }
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -20,15 +21,27 @@ namespace MasterOf500.Tests
             return siatka;
         }
 
+        static int ZadaniaDrugi()
+        {
+            Process lpstat = Process.Start(new ProcessStartInfo("lpstat", "-W all -o Drugi") { RedirectStandardOutput = true, UseShellExecute = false });
+            return lpstat.StandardOutput.ReadToEnd().Split('\n').Count(w => w.StartsWith("Drugi-"));
+        }
+
         [Fact]
         public void WydrukPoPotwierdzeniuDialoguZostawiaPlikPDF()
         {
             string folder = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
             DateTime start = DateTime.Now.AddSeconds(-1);
+            int przed = ZadaniaDrugi();
             using (Form okno = new Form())
             {
                 DataGridView siatka = Siatka(okno, 3);
-                Assert.True(Okno.Modalne(() => new WydrukDataGridView().Wydruk(siatka), dialog => dialog.AcceptButton.PerformClick()));
+                // druga kolejka, "Drugi", nie jest domyślna: wydruk ma trafić tam, gdzie wskazał dialog
+                Assert.True(Okno.Modalne(() => new WydrukDataGridView().Wydruk(siatka), dialog =>
+                {
+                    dialog.Controls.OfType<GroupBox>().First().Controls.OfType<ComboBox>().First().SelectedItem = "Drugi";
+                    dialog.AcceptButton.PerformClick();
+                }));
             }
             bool jest = false;
             for (int i = 0; i < 60 && !jest; i++)
@@ -37,6 +50,7 @@ namespace MasterOf500.Tests
                 jest = Directory.Exists(folder) && Directory.GetFiles(folder, "*.pdf").Any(p => File.GetLastWriteTime(p) > start);
             }
             Assert.True(jest, "brak nowego PDF w " + folder);
+            Assert.True(ZadaniaDrugi() > przed, "brak nowego zadania w kolejce Drugi");
         }
 
         [Fact]

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.IO;
 using System.IO.Ports;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -37,6 +38,13 @@ namespace MasterOf500.Tests
 
                 Assert.Equal(new[] { "Symbol;Nazwa", "T0;Towar żółty 0" }, File.ReadAllLines(Plik("z.csv"), cp1250));
                 Assert.Equal(new[] { "T0;Towar żółty 0" }, File.ReadAllLines(Plik("bez.csv"), cp1250));
+
+                // bez widocznych kolumn zapis się nie udaje: komunikat o błędzie, plik zwolniony
+                siatka.Columns[0].Visible = siatka.Columns[1].Visible = false;
+                string tytul = null;
+                Okno.Modalne(() => pliki.Export2CSV(siatka, Plik("z.csv"), true, true, ""), dialog => { tytul = dialog.Text; dialog.Close(); });
+                Assert.Equal("Błąd", tytul);
+                File.WriteAllText(Plik("z.csv"), "");
             }
         }
 
@@ -61,6 +69,8 @@ namespace MasterOf500.Tests
             Assert.Equal("b", podane.Columns[1].ColumnName);
 
             Assert.Null(pliki.ImportFile2DataTable(Plik("brak.txt"), ";", null, true, false));
+            File.AppendAllText(Plik("t.txt"), "KARP;24,00;nadmiar\r\n");
+            Assert.Null(pliki.ImportFile2DataTable(Plik("t.txt"), ";", null, false, true));
         }
 
         [Fact]
@@ -96,9 +106,9 @@ namespace MasterOf500.Tests
         [Fact]
         public void SzyfrowanieIWersjaDemo()
         {
-            string zaszyfrowane = Common.Encrypt("Haslo123", "klucz");
-            Assert.NotEqual("Haslo123", zaszyfrowane);
-            Assert.Equal("Haslo123", Common.Decrypt(zaszyfrowane, "klucz"));
+            string zaszyfrowane = Common.Encrypt("Hasło123", "klucz");
+            Assert.NotEqual("Hasło123", zaszyfrowane);
+            Assert.Equal("Hasło123", Common.Decrypt(zaszyfrowane, "klucz"));
             Assert.StartsWith("Wrong Input.", Common.Decrypt("to nie base64!", "klucz"));
 
             Common common = new Common();
@@ -124,7 +134,7 @@ namespace MasterOf500.Tests
             Environment.SetEnvironmentVariable("ProgramFiles(x86)", null);
         }
 
-        // L4: na Linuksie porty to /dev/tty*, bez numeru COM: lista zostaje jak przyszła, ComboBox pusty
+        // L4: na Linuksie porty to /dev/tty*, bez numeru COM: lista i ComboBox zostają jak przyszły
         [Fact]
         public void PortyCOM()
         {
@@ -132,7 +142,7 @@ namespace MasterOf500.Tests
             ComboBox porty = new ComboBox();
             porty.Items.Add("COM99");
             new ComLib().GetComPorts2ComboBox(porty);
-            Assert.Empty(porty.Items);
+            Assert.Equal(SerialPort.GetPortNames(), porty.Items.Cast<string>());
         }
 
         // L5
