@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -23,8 +22,7 @@ namespace MasterOf500.Tests
 
         static int ZadaniaDrugi()
         {
-            Process lpstat = Process.Start(new ProcessStartInfo("lpstat", "-W all -o Drugi") { RedirectStandardOutput = true, UseShellExecute = false });
-            return lpstat.StandardOutput.ReadToEnd().Split('\n').Count(w => w.StartsWith("Drugi-"));
+            return Okno.Wyjscie("lpstat", "-W all -o Drugi").Split('\n').Count(w => w.StartsWith("Drugi-"));
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 using Xunit;
@@ -84,6 +85,20 @@ namespace MasterOf500.Tests
             okno.Controls.Add(siatka);
             okno.Show();
             return siatka;
+        }
+
+        // Standardowe wyjście polecenia, po jego zakończeniu
+        public static string Wyjscie(string polecenie, string argumenty)
+        {
+            ProcessStartInfo info = new ProcessStartInfo(polecenie, argumenty);
+            info.UseShellExecute = false;
+            info.RedirectStandardOutput = true;
+            using (Process p = Process.Start(info))
+            {
+                string wynik = p.StandardOutput.ReadToEnd();
+                p.WaitForExit();
+                return wynik;
+            }
         }
 
         public static string Status(Form okno, string nazwa)

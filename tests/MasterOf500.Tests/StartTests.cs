@@ -10,20 +10,6 @@ namespace MasterOf500.Tests
 {
     public class StartTests : TestZKatalogiem
     {
-        // Nazwy okien na ekranie Xvfb
-        static string Okna()
-        {
-            ProcessStartInfo info = new ProcessStartInfo("xwininfo", "-root -tree");
-            info.UseShellExecute = false;
-            info.RedirectStandardOutput = true;
-            using (Process p = Process.Start(info))
-            {
-                string wynik = p.StandardOutput.ReadToEnd();
-                p.WaitForExit();
-                return wynik;
-            }
-        }
-
         // P1: zbudowany program uruchomiony w kopii swojego folderu
         [Fact]
         public void StartZapisujeUstawieniaUzupelniaListeWagIOtwieraOstatniaListe()
@@ -61,7 +47,7 @@ namespace MasterOf500.Tests
                 for (int i = 0; i < 120 && !otwarta && !program.HasExited; i++)
                 {
                     Thread.Sleep(500);
-                    otwarta = Okna().Contains(tytul);
+                    otwarta = Okno.Wyjscie("xwininfo", "-root -tree").Contains(tytul); // nazwy okien na ekranie Xvfb
                 }
                 if (!program.HasExited)
                     program.Kill();
