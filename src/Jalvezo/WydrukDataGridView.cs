@@ -35,7 +35,7 @@ namespace Jalvezo
         public bool printDate = true;
         public bool printNrPage = true;
 
-        private int m_pageHeight = 0;
+        private int m_rowHeight = 0;
         private int m_pageCount = 0;
 
         /// <summary>
@@ -49,7 +49,7 @@ namespace Jalvezo
 
             int pagePositionLeft = 0;
             int pagePositionTop = 0;
-            int pageHeaderHeight = 0;
+            int rowHeight = 0;
 
 
             int columnCount = dataGrid.ColumnCount;
@@ -69,7 +69,7 @@ namespace Jalvezo
                 for (int CellNumber = 0; CellNumber < columnCount; CellNumber++) // Iteracja po komórkach w wierszu
                 {
                     pagePositionLeft += dataGrid[currentColumn, currentRow].Size.Width; // Szerokość kolumny
-                    pageHeaderHeight = dataGrid[currentColumn, currentRow].Size.Height; //Wysokość wiersza
+                    rowHeight = dataGrid[currentColumn, currentRow].Size.Height; //Wysokość wiersza
 
                     cellRect_DataRow = new System.Drawing.Rectangle(pagePositionLeft, pagePositionTop, dataGrid[currentColumn, currentRow].Size.Width, dataGrid[currentColumn, currentRow].Size.Height); //Pobranie komórki z odczytaniem jego dostępnego rozmiaru
 
@@ -84,7 +84,7 @@ namespace Jalvezo
                 currentColumn = 0;
                 currentRow++; //Następny wiersz
                 pagePositionLeft = 0;
-                pagePositionTop += pageHeaderHeight; // - tutaj można dodać wartość do dodania pomiędzy wierszem a kolejnym
+                pagePositionTop += rowHeight; // - tutaj można dodać wartość do dodania pomiędzy wierszem a kolejnym
             }
         }
 
@@ -120,7 +120,7 @@ namespace Jalvezo
         private void printDocument1_PrintPage(object sender, PrintPageEventArgs e)
         {
             int tmpWidth, i;
-            double tmpTop = 0;
+            double nRowsPerPage = 0;
             int tmpLeft = e.MarginBounds.Left;
             int tmpHeight = e.MarginBounds.Top;
 
@@ -128,7 +128,7 @@ namespace Jalvezo
             {
                 m_columnLefts.Clear();
                 m_columnWidths.Clear();
-                m_pageHeight = 0;
+                m_rowHeight = 0;
 
                 m_pageCount = 0;//reset
                 foreach (DataGridViewColumn GridCol in dataGrid.Columns)
@@ -136,11 +136,11 @@ namespace Jalvezo
                     if (GridCol.Visible == false) { }
                     else
                     {
-                        tmpWidth = (int)(Math.Floor((double)((double)GridCol.Width /
-                            (double)m_totalWidth * (double)m_totalWidth *
-                            ((double)e.MarginBounds.Width / (double)m_totalWidth))));
+                        tmpWidth = (int)Math.Floor((double)GridCol.Width /
+                            m_totalWidth * m_totalWidth *
+                            ((double)e.MarginBounds.Width / m_totalWidth));
 
-                        m_pageHeight = Math.Max(m_pageHeight, Convert.ToInt32(e.Graphics.MeasureString(GridCol.HeaderText,
+                        m_rowHeight = Math.Max(m_rowHeight, Convert.ToInt32(e.Graphics.MeasureString(GridCol.HeaderText,
                             GridCol.InheritedStyle.Font, tmpWidth).Height) + 11);
 
                         m_columnLefts.Add(tmpLeft);
@@ -155,9 +155,9 @@ namespace Jalvezo
                 DataGridViewRow GridRow = dataGrid.Rows[m_rowPos];
 
 
-                if (tmpHeight + m_pageHeight >= (e.MarginBounds.Height + e.MarginBounds.Top))
+                if (tmpHeight + m_rowHeight >= (e.MarginBounds.Height + e.MarginBounds.Top))
                 {
-                    DrawFooter(e, tmpTop);
+                    DrawFooter(e, nRowsPerPage);
 
                     m_newPage = true;
                     m_pageNo++;
@@ -184,24 +184,24 @@ namespace Jalvezo
                             {
                                 e.Graphics.FillRectangle(new SolidBrush(Color.LightGray),
                                     new Rectangle((int)m_columnLefts[i],
-                                    tmpHeight, (int)m_columnWidths[i], m_pageHeight));
+                                    tmpHeight, (int)m_columnWidths[i], m_rowHeight));
 
                                 e.Graphics.DrawRectangle(Pens.Black,
                                     new Rectangle((int)m_columnLefts[i],
-                                    tmpHeight, (int)m_columnWidths[i], m_pageHeight));
+                                    tmpHeight, (int)m_columnWidths[i], m_rowHeight));
 
                                 e.Graphics.DrawString(GridCol.HeaderText,
                                     GridCol.InheritedStyle.Font,
                                     new SolidBrush(GridCol.InheritedStyle.ForeColor),
                                     new RectangleF((int)m_columnLefts[i], tmpHeight,
-                                    (int)m_columnWidths[i], m_pageHeight), m_stringFormat);
+                                    (int)m_columnWidths[i], m_rowHeight), m_stringFormat);
                                 i++;
                             }
                         }
                         m_newPage = false;
                     }
 
-                    tmpHeight += m_pageHeight;
+                    tmpHeight += m_rowHeight;
                     i = 0;
                     foreach (DataGridViewCell Cell in GridRow.Cells)
                     {
@@ -218,22 +218,22 @@ namespace Jalvezo
                                 Cell.InheritedStyle.Font,
                                 new SolidBrush(Cell.InheritedStyle.ForeColor),
                                 new RectangleF((int)m_columnLefts[i] + 4,
-                                tmpHeight + 2, (int)m_columnWidths[i], m_pageHeight), m_stringFormat);
+                                tmpHeight + 2, (int)m_columnWidths[i], m_rowHeight), m_stringFormat);
 
 
 
                             e.Graphics.DrawRectangle(Pens.Black, new Rectangle((int)m_columnLefts[i],
-                                tmpHeight, (int)m_columnWidths[i], m_pageHeight));
+                                tmpHeight, (int)m_columnWidths[i], m_rowHeight));
 
                             i++;
                         }
                     }
                     m_rowPos++;
-                    tmpTop += 1.0;
+                    nRowsPerPage += 1.0;
                 }
             }
 
-            DrawFooter(e, tmpTop);
+            DrawFooter(e, nRowsPerPage);
 
             e.HasMorePages = false;
         }
@@ -247,7 +247,7 @@ namespace Jalvezo
         Math.Ceiling(Convert.ToDouble(
           dataGrid.Rows.Count) / nRowsPerPage));
             }
-            string strPageNo = string.Format("Strona {0} z {1}", m_pageNo.ToString(), m_pageCount.ToString()).ToString();
+            string strPageNo = string.Format("Strona {0} z {1}", m_pageNo, m_pageCount);
 
 
             e.Graphics.DrawString(m_userName,
