@@ -23,8 +23,7 @@ namespace Jalvezo
         {
             try
             {
-                int _os = (Environment.OSVersion.Version.Major * 100 + Environment.OSVersion.Version.Minor);
-                return _os;
+                return Environment.OSVersion.Version.Major * 100 + Environment.OSVersion.Version.Minor;
             }
             catch { return 0; }
         }
@@ -221,9 +220,7 @@ namespace Jalvezo
                 TripleDESCryptoServiceProvider objDESCrypto = new TripleDESCryptoServiceProvider();
                 MD5CryptoServiceProvider objHashMD5 = new MD5CryptoServiceProvider();
                 byte[] byteHash, byteBuff;
-                string strTempKey = strKey;
-                byteHash = objHashMD5.ComputeHash(ASCIIEncoding.ASCII.GetBytes(strTempKey));
-                objHashMD5 = null;
+                byteHash = objHashMD5.ComputeHash(Encoding.ASCII.GetBytes(strKey));
                 objDESCrypto.Key = byteHash;
                 objDESCrypto.Mode = CipherMode.ECB;
                 byteBuff = Encoding.UTF8.GetBytes(strToEncrypt);
@@ -247,15 +244,11 @@ namespace Jalvezo
                 TripleDESCryptoServiceProvider objDESCrypto = new TripleDESCryptoServiceProvider();
                 MD5CryptoServiceProvider objHashMD5 = new MD5CryptoServiceProvider();
                 byte[] byteHash, byteBuff;
-                string strTempKey = strKey;
-                byteHash = objHashMD5.ComputeHash(ASCIIEncoding.ASCII.GetBytes(strTempKey));
-                objHashMD5 = null;
+                byteHash = objHashMD5.ComputeHash(Encoding.ASCII.GetBytes(strKey));
                 objDESCrypto.Key = byteHash;
                 objDESCrypto.Mode = CipherMode.ECB;
                 byteBuff = Convert.FromBase64String(strEncrypted);
-                string strDecrypted = Encoding.UTF8.GetString(objDESCrypto.CreateDecryptor().TransformFinalBlock(byteBuff, 0, byteBuff.Length), 0, objDESCrypto.CreateDecryptor().TransformFinalBlock(byteBuff, 0, byteBuff.Length).Length);
-                objDESCrypto = null;
-                return strDecrypted;
+                return Encoding.UTF8.GetString(objDESCrypto.CreateDecryptor().TransformFinalBlock(byteBuff, 0, byteBuff.Length));
                     
             }
             catch (Exception ex)

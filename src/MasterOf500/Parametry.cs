@@ -169,7 +169,7 @@ namespace MasterOf500
 
             try
             {
-                StreamWriter streamReader = new StreamWriter(nazwapliku, false);
+                StreamWriter streamWriter = new StreamWriter(nazwapliku, false);
 
 
                 FieldInfo[] fields = typeof(Parametry).GetFields();
@@ -184,22 +184,22 @@ namespace MasterOf500
 
                         if (field.Name == "SQL_Password")
                         {
-                            streamReader.WriteLine(field.Name + "=" + Encrypt(field.GetValue(field).ToString(), ProductName));
+                            streamWriter.WriteLine(field.Name + "=" + Encrypt(field.GetValue(field).ToString(), ProductName));
                             continue;
                         }
 
                         if (field.Name == "SbPassword")
                         {
-                            streamReader.WriteLine(field.Name + "=" + Encrypt(field.GetValue(field).ToString(), ProductName ));
+                            streamWriter.WriteLine(field.Name + "=" + Encrypt(field.GetValue(field).ToString(), ProductName ));
                             continue;
                         }
 
-                        streamReader.WriteLine(field.Name + "=" + field.GetValue(field).ToString());
+                        streamWriter.WriteLine(field.Name + "=" + field.GetValue(field).ToString());
 
                     }
                     catch { }
                 }
-                streamReader.Close();
+                streamWriter.Close();
             }
             catch { result = false; }
 
@@ -213,9 +213,7 @@ namespace MasterOf500
                 TripleDESCryptoServiceProvider objDESCrypto = new TripleDESCryptoServiceProvider();
                 MD5CryptoServiceProvider objHashMD5 = new MD5CryptoServiceProvider();
                 byte[] byteHash, byteBuff;
-                string strTempKey = strKey;
-                byteHash = objHashMD5.ComputeHash(Encoding.ASCII.GetBytes(strTempKey));
-                objHashMD5 = null;
+                byteHash = objHashMD5.ComputeHash(Encoding.ASCII.GetBytes(strKey));
                 objDESCrypto.Key = byteHash;
                 objDESCrypto.Mode = CipherMode.ECB;
                 byteBuff = Encoding.UTF8.GetBytes(strToEncrypt);
@@ -234,16 +232,11 @@ namespace MasterOf500
                 TripleDESCryptoServiceProvider objDESCrypto = new TripleDESCryptoServiceProvider();
                 MD5CryptoServiceProvider objHashMD5 = new MD5CryptoServiceProvider();
                 byte[] byteHash, byteBuff;
-                string strTempKey = strKey;
-                byteHash = objHashMD5.ComputeHash(Encoding.ASCII.GetBytes(strTempKey));
-                objHashMD5 = null;
+                byteHash = objHashMD5.ComputeHash(Encoding.ASCII.GetBytes(strKey));
                 objDESCrypto.Key = byteHash;
                 objDESCrypto.Mode = CipherMode.ECB;
                 byteBuff = Convert.FromBase64String(strEncrypted);
-                string strDecrypted = Encoding.UTF8.GetString(objDESCrypto.CreateDecryptor().TransformFinalBlock(byteBuff, 0, byteBuff.Length));
-                objDESCrypto = null;
-
-                return strDecrypted;
+                return Encoding.UTF8.GetString(objDESCrypto.CreateDecryptor().TransformFinalBlock(byteBuff, 0, byteBuff.Length));
             }
             catch
             {
