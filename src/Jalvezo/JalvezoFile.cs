@@ -18,10 +18,10 @@ namespace Jalvezo
         /// <summary>
         /// Zrzut kontrolki DataGridView do pliku CSV
         /// </summary>
-        /// <param name="dt">Obiekt DataGridView</param>
+        /// <param name="grid">Obiekt DataGridView</param>
         /// <param name="name">Nazwa pliku do zapisania</param>
         /// <param name="ShowResult">Informuj o rezultacie</param>
-        public void Export2CSV(DataGridView dt, string name, bool ShowResult, bool zapisz_naglowki)
+        public void Export2CSV(DataGridView grid, string name, bool ShowResult, bool zapisz_naglowki)
         {
             string fileName = "";
             if (name == "")
@@ -43,24 +43,24 @@ namespace Jalvezo
             {
                 writer = new StreamWriter(fileName, false, System.Text.Encoding.GetEncoding(1250));
                 record = "";
-                for (int cols = 0; cols < dt.ColumnCount; cols++)
+                for (int cols = 0; cols < grid.ColumnCount; cols++)
                 {
-                    if (dt.Columns[cols].Visible == false) { }
+                    if (grid.Columns[cols].Visible == false) { }
                     else
-                        record += dt.Columns[cols].HeaderText + ";";
+                        record += grid.Columns[cols].HeaderText + ";";
                 }
                 record = record.Substring(0, record.Length - 1);
                 if (zapisz_naglowki) writer.WriteLine(record);//Zapisz nagłówki tylko jeżeli zażądano
 
                 record = "";
-                for (int rows = 0; rows < dt.Rows.Count; rows++)
+                for (int rows = 0; rows < grid.Rows.Count; rows++)
                 {
                     record = "";
-                    for (int cols = 0; cols < dt.ColumnCount; cols++)
+                    for (int cols = 0; cols < grid.ColumnCount; cols++)
                     {
-                        if (dt.Columns[cols].Visible == false) { }
+                        if (grid.Columns[cols].Visible == false) { }
                         else
-                            record += dt.Rows[rows].Cells[cols].Value + ";";
+                            record += grid.Rows[rows].Cells[cols].Value + ";";
                     }
                     record = record.Substring(0, record.Length - 1);
                     writer.WriteLine(record);
@@ -82,10 +82,10 @@ namespace Jalvezo
         /// <summary>
         /// Zrzut kontrolki DataGridView do pliku CSV z nazwa proponowana
         /// </summary>
-        /// <param name="dt">Obiekt DataGridView</param>
+        /// <param name="grid">Obiekt DataGridView</param>
         /// <param name="name">Nazwa pliku do zapisania</param>
         /// <param name="ShowResult">Informuj o rezultacie</param>
-        public void Export2CSV(DataGridView dt, string name, bool ShowResult, bool zapisz_naglowki, string proponuj_nazwe)
+        public void Export2CSV(DataGridView grid, string name, bool ShowResult, bool zapisz_naglowki, string proponuj_nazwe)
         {
             string fileName = "";
             if (name == "")
@@ -116,24 +116,24 @@ namespace Jalvezo
             {
                 writer = new StreamWriter(fileName, false, System.Text.Encoding.GetEncoding(1250));
                 record = "";
-                for (int cols = 0; cols < dt.ColumnCount; cols++)
+                for (int cols = 0; cols < grid.ColumnCount; cols++)
                 {
-                    if (dt.Columns[cols].Visible == false) { }
+                    if (grid.Columns[cols].Visible == false) { }
                     else
-                        record += dt.Columns[cols].HeaderText + ";";
+                        record += grid.Columns[cols].HeaderText + ";";
                 }
                 record = record.Substring(0, record.Length - 1);
                 if (zapisz_naglowki) writer.WriteLine(record);//Zapisz nagłówki tylko jeżeli zażądano
 
                 record = "";
-                for (int rows = 0; rows < dt.Rows.Count; rows++)
+                for (int rows = 0; rows < grid.Rows.Count; rows++)
                 {
                     record = "";
-                    for (int cols = 0; cols < dt.ColumnCount; cols++)
+                    for (int cols = 0; cols < grid.ColumnCount; cols++)
                     {
-                        if (dt.Columns[cols].Visible == false) { }
+                        if (grid.Columns[cols].Visible == false) { }
                         else
-                            record += dt.Rows[rows].Cells[cols].Value + ";";
+                            record += grid.Rows[rows].Cells[cols].Value + ";";
                     }
                     record = record.Substring(0, record.Length - 1);
                     writer.WriteLine(record);
@@ -259,9 +259,7 @@ namespace Jalvezo
                         }
                         else
                         {
-                            string ss = "kolumna_" + LiczbaKolumn;
-                            ss = nazwa_kolumny[i];
-                            tabela.Columns.Add(ss);
+                            tabela.Columns.Add(nazwa_kolumny[i]);
                         }
                     }
                 }
@@ -276,8 +274,7 @@ namespace Jalvezo
                 try
                 {
                     string pierwszy = csvreader.ReadLine();
-                    string[] tablica = new string[LiczbaKolumn];
-                    tablica = pierwszy.Split(new char[] { separator[0] });
+                    string[] tablica = pierwszy.Split(new char[] { separator[0] });
                     for (int n = 0; n < LiczbaKolumn; n++)
                     {
                         tabela.Columns.Add(tablica[n]);
@@ -296,11 +293,9 @@ namespace Jalvezo
             string inputLine = "";
             while ((inputLine = csvreader.ReadLine()) != null)
             {
-                string[] dataValue = new string[LiczbaKolumn];
-
                 try
                 {
-                    dataValue = inputLine.Split(new char[] { separator[0] });
+                    string[] dataValue = inputLine.Split(new char[] { separator[0] });
                     for (int i = 0; i < dataValue.Length; i++)
                     {
                         dataValue[i] = dataValue[i].Trim();
@@ -349,8 +344,6 @@ namespace Jalvezo
                 if (s.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
 
-                    System.Data.DataTable dt = new System.Data.DataTable();
-
                     if (s.FileName == "")
                     {
                         return null;
@@ -359,14 +352,12 @@ namespace Jalvezo
                     try
                     {
                         ret.ReadXml(s.FileName);
-                        dt = ret;
+                        return ret;
                     }
                     catch
                     {
-                        dt = null;
+                        return null;
                     }
-
-                    return dt;
                 }
 
                 return null;
