@@ -45,7 +45,7 @@ namespace MasterOf500
             terminstring = "";
         }
 
-        //Znajduje aktualn¹ cenê detaliczn¹ towaru
+        //Znajduje aktualną cenę detaliczną towaru
 
         public Decimal AktualnaCenaDetalicznaBrutto(int numer_ceny)
         {

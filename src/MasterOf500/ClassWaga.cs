@@ -71,7 +71,7 @@ namespace MasterOf500
         }
 
         /* METODY*/
-        //Sprawdza poprawnoœæ adresu wagi
+        //Sprawdza poprawność adresu wagi
         public bool ValidateAdress(string adres)
         {
             //Sprawdzenie znaków
