@@ -104,7 +104,7 @@ WHERE     (tw_Stan.st_MagId = @magazyn) AND (tw__Towar.tw_Nazwa=@nazwa)";
             DataTable dataTable = new DataTable();
 
             // Only SqlException is caught here, and the caller then gets null. Any other exception,
-            // such as a null Connection or a closed non-Closed state, reaches the caller.
+            // such as a null Connection or a Broken one, reaches the caller.
             try
             {
                 if (connection.State == ConnectionState.Closed)
