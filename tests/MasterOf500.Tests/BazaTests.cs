@@ -38,7 +38,7 @@ namespace MasterOf500.Tests
             Assert.Equal(0m, karp.AktualnaCenaDetalicznaBrutto(1));
         }
 
-        // P4: "Dodaj" bierze cenę WybranaCena, "Aktualizuj ceny" cenę WybranaCenaAktualizacja i datę
+        // "Dodaj" bierze cenę WybranaCena, "Aktualizuj ceny" cenę WybranaCenaAktualizacja i datę
         [Fact]
         public void CenaDodanegoTowaruIAktualizacjaCenWOknie()
         {
@@ -65,7 +65,7 @@ namespace MasterOf500.Tests
             Program.Connection.Close();
         }
 
-        // P6: dane wpisane w zakładce "Połączenie", "Zapisz" zapisuje je i otwiera połączenie
+        // dane wpisane w zakładce "Połączenie", "Zapisz" zapisuje je i otwiera połączenie
         [Fact]
         public void ZapisPolaczeniaWOknieOtwieraPolaczenie()
         {
@@ -89,7 +89,6 @@ namespace MasterOf500.Tests
             Program.Connection.Close();
         }
 
-        // L2
         [Fact]
         public void ZapytaniaJalvezoSQL()
         {

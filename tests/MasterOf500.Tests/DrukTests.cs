@@ -8,7 +8,7 @@ using Xunit;
 
 namespace MasterOf500.Tests
 {
-    // L6: drukarką jest kolejka PDF (CUPS z cups-pdf, które .ci/run instaluje i uruchamia)
+    // drukarką jest kolejka PDF (CUPS z cups-pdf, które .ci/run instaluje i uruchamia)
     public class DrukTests
     {
         static DataGridView Siatka(Form okno, int wiersze)

@@ -23,7 +23,6 @@ namespace MasterOf500.Tests
             return Path.Combine(katalog, nazwa);
         }
 
-        // L1
         [Fact]
         public void Export2CSVPomijaUkryteKolumnyINaglowkiNaZadanie()
         {
@@ -91,7 +90,6 @@ namespace MasterOf500.Tests
             Assert.Equal("", pliki.CzytajPlik(Plik("brak.txt"), true));
         }
 
-        // L3
         [Fact]
         public void SkrotyMD5INazwy()
         {
@@ -134,7 +132,7 @@ namespace MasterOf500.Tests
             Environment.SetEnvironmentVariable("ProgramFiles(x86)", null);
         }
 
-        // L4: na Linuksie porty to /dev/tty*, bez numeru COM: lista i ComboBox zostają jak przyszły
+        // na Linuksie porty to /dev/tty*, bez numeru COM: lista i ComboBox zostają jak przyszły
         [Fact]
         public void PortyCOM()
         {
@@ -145,7 +143,6 @@ namespace MasterOf500.Tests
             Assert.Equal(SerialPort.GetPortNames(), porty.Items.Cast<string>());
         }
 
-        // L5
         [Fact]
         public void DownloadWebPagePobieraStrone()
         {

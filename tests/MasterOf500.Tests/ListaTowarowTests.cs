@@ -18,7 +18,7 @@ namespace MasterOf500.Tests
             return towar;
         }
 
-        // P2: nazwa wpisana w oknie, "Zapisz", plik zapamiętany w ustawieniach na następny start
+        // nazwa wpisana w oknie, "Zapisz", plik zapamiętany w ustawieniach na następny start
         [Fact]
         public void ZapisListyWOknieZapamietujeJejPlik()
         {
@@ -48,7 +48,7 @@ namespace MasterOf500.Tests
             Assert.Equal("Ryby", lista.Nazwa);
         }
 
-        // P3: towar wpisany w oknie i "Dodaj", potem "Usuń" zaznaczonego
+        // towar wpisany w oknie i "Dodaj", potem "Usuń" zaznaczonego
         [Fact]
         public void DodanieIUsuniecieTowaruWOknie()
         {

@@ -10,7 +10,7 @@ namespace MasterOf500.Tests
 {
     public class StartTests : TestZKatalogiem
     {
-        // P1: zbudowany program uruchomiony w kopii swojego folderu
+        // zbudowany program uruchomiony w kopii swojego folderu
         [Fact]
         public void StartZapisujeUstawieniaUzupelniaListeWagIOtwieraOstatniaListe()
         {

@@ -8,7 +8,7 @@ namespace MasterOf500.Tests
 {
     public class WagiTests
     {
-        // P5: wagi dodane i usunięte w zakładce "Wagi" trafiają do ListaWagXML, który czyta start
+        // wagi dodane i usunięte w zakładce "Wagi" trafiają do ListaWagXML, który czyta start
         [Fact]
         public void WagiZOknaZapisaneDoListaWagXML()
         {
